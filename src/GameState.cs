@@ -1,0 +1,4 @@
+/// <summary>
+/// Main is the only game state declared here.
+/// </summary>
+public enum GameState{Main};
