@@ -24,10 +24,18 @@ public class BoletesSwipe : MonoBehaviour
 	
 	public void init()
 	{
+		// One marker per UISprite child, in child order.
+		boles = new UISprite[transform.childCount];
+		for (int i = 0; i < boles.Length; i++)
+			boles[i] = transform.GetChild(i).GetComponent<UISprite>();
+		n = boles.Length;
+		bInit = true;
 	}
 	
 	public void changed()
 	{
+		if (!bInit)
+			init();
 		AudioSource.PlayClipAtPoint(swipe_sound, transform.position);
 		
 		current = orbit.currentShip;
@@ -36,7 +44,6 @@ public class BoletesSwipe : MonoBehaviour
 		// scale.
 		TweenScale.Begin(boles[current].gameObject, 0.2f, toScale);
 		
-		// n stays 0 here, so this loop only resets markers once n is set.
 		for(int i = 0; i< n;i++)
 		{
 			if(current!= i)

@@ -63,7 +63,7 @@ public class UserUI : MonoBehaviour {
 		float spend = Player.powerups_params[p.id-2].powerup_spend_speed_per_second;
 		float recover = Player.powerups_params[p.id-2].powerup_recover_speed_per_second;
 		string text = LocaleManager.getLiteral("power_description_"+id,"d",Mathf.RoundToInt(100/spend).ToString(),"r",Mathf.RoundToInt(100/recover).ToString());
-		GlobalData.getGUIPowerUp(id,out name, out icon, out face);
+		GlobalData.getGUIPowerUp(id,ref name, ref icon, ref face);
 		labelDes.text = text;
 		labelPowerInfo.text = name;
 		spriteFace.spriteName = face;

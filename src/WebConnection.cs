@@ -128,6 +128,7 @@ public class WebConnection {
 								LocaleManager.setLiteral(id,custom_labels[id].ToString().Replace("\\n","\n").Replace("\n ","\n"));
 							}
 						}
+						last_loaded_time = Time.realtimeSinceStartup;
 					}
 
 					if(dictObj.ContainsKey("settings") && dictObj["settings"] != null){

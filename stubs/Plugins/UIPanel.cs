@@ -1,0 +1,2 @@
+// Stand-in for the NGUI interface kit: a panel grouping widgets.
+public class UIPanel : UnityEngine.MonoBehaviour { }
