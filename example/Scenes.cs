@@ -4,13 +4,15 @@ using UnityEngine;
 
 public static class Scenes
 {
-	/// <summary>An inactive object, so that its scripts wake only once their fields are set.</summary>
+	/// <summary>A new object; a root one is inactive, so that the scripts below it wake only once
+	/// their fields are set and it is activated.</summary>
 	public static GameObject Make(string name, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
-		go.SetActive(false);
 		if (parent != null)
 			go.transform.parent = parent;
+		else
+			go.SetActive(false);
 		return go;
 	}
 
@@ -46,8 +48,6 @@ public static class Scenes
 		fill2.AddComponent<Renderer>();
 		Make("exp", fill2.transform).AddComponent<ParticleSystem>();
 		Make("smoke", fill2.transform).AddComponent<ParticleSystem>();
-		foreach (Transform t in new[] { fill.transform, fill2.transform, fill2.transform.GetChild(0), fill2.transform.GetChild(1) })
-			t.gameObject.SetActive(true);
 		prefab.AddComponent<Ship>().explosion_sound = new AudioClip("explosion", 2f);
 
 		GameObject menuObject = Make("MainMenu");
