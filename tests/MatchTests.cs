@@ -234,4 +234,142 @@ public class MatchTests : GameTest
 		Assert.Equal("Ivanovic", team.MakeSubstitution(8).name);
 		Assert.Equal(1, silva.injured);
 	}
+
+	static bool HeadShown(AnimationController figure, string head)
+	{
+		Transform models = figure.transform.FindChild("models");
+		return Enumerable.Range(0, models.childCount).Select(models.GetChild).Single(t => t.gameObject.activeSelf).name == head;
+	}
+
+	[Fact]
+	public void FigureAnimatesShootsAndIsSubstitutedWhenInjured()
+	{
+		MatchScene.Match();
+		BallFX ball = GameObject.Find("CompleteBall").GetComponent<BallFX>();
+		ball.transform.position = new Vector3(100, 50, 100);
+		Player donovan = GlobalData.team1.players[9];
+		AnimationController figure = MatchScene.Figure("player9", donovan, 0, 9);
+		Assert.True(HeadShown(figure, "donovan"));
+		Assert.Equal(50f * 173 / 180, figure.transform.localScale.x, 3);
+		Runtime.Frame();
+
+		string output = Output(() => figure.setState(AnimationController.SHOOTING));
+		Assert.True(figure.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("runshot"));
+		Assert.Contains("[Audio] play kick1", output);
+		Assert.True(ball.fx_hit_p1.isPlaying);
+		Runtime.Frame();
+		Assert.NotEqual(Quaternion.identity.eulerAngles, figure.head.localRotation.eulerAngles);
+
+		figure.setState(AnimationController.INJURED);
+		Assert.True(figure.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("walk_injured"));
+		output = Output(() => figure.setState(AnimationController.INJURED_BAND));
+		Player rooney = figure.GetPlayer();
+		Assert.Equal("Rooney", rooney.name);
+		Assert.Same(rooney, GlobalData.team1.players[9]);
+		Assert.Equal(1, rooney.games_played);
+		Assert.True(HeadShown(figure, "rooney"));
+		Assert.Contains("setStatsPlayer(0, 9, ", output);
+		Assert.Contains("setStatsPlayer(0, 10, ", output);
+	}
+
+	[Fact]
+	public void PowerZoneFollowsItsPlayerKnocksDownRivalsAndTimesOut()
+	{
+		MatchScene.Match();
+		Player rooney = GlobalData.team1.all_players.Single(p => p.id == 13);
+		AnimationController figure = MatchScene.Figure("player3", rooney, 0, 3);
+		AnimationController alien = MatchScene.Figure("Alien2", GlobalData.team2.players[2], 1, 2);
+		alien.transform.position = new Vector3(150, 0, 0);
+		Runtime.Frame();
+
+		rooney.powerup = true;
+		rooney.activatePowerup();
+		Assert.Equal(-1, figure.checkPlayer(false));
+		figure.startExplosion();
+		Assert.Equal(13, figure.checkPlayer(false));
+		Assert.True(figure.transform.FindChild("FX/FX_aura_rooney").gameObject.activeSelf);
+
+		string output = Output(() => Runtime.Run(0.2f));
+		Assert.DoesNotContain("setPlayerKO", output);
+		figure.transform.position = new Vector3(100, 0, 0);
+		output = Output(() => Runtime.Run(0.2f));
+		Assert.Equal(new Vector3(100, 0, 0), GameObject.Find("zone(Clone)").transform.position);
+		Assert.Contains("setPlayerKO(1, 2)", output);
+		Assert.DoesNotContain("setPlayerKO(0", output);
+
+		Runtime.Run(4f);
+		Assert.Null(GameObject.Find("zone(Clone)"));
+	}
+
+	[Fact]
+	public void KeeperCollisionIsMarkedForTheKeepersTeam()
+	{
+		MatchScene.Match();
+		collision keeper = Add<SphereCollider>("keeperHands").gameObject.AddComponent<collision>();
+		keeper.team = 1;
+		keeper.transform.position = new Vector3(0, 0, 50);
+		keeper.gameObject.SetActive(true);
+		Runtime.Frame();
+		Assert.False(GlobalData.keeperCollision);
+
+		GameObject.Find("CompleteBall").transform.position = new Vector3(0, 0, 49.5f);
+		Runtime.Frame();
+		Assert.True(GlobalData.keeperCollision);
+		Assert.True(GlobalData.team2.keeperCollision);
+		Assert.False(GlobalData.team1.keeperCollision);
+	}
+
+	[Fact]
+	public void AnnouncementsShowOnePanelAtATimeAndWaitWhilePaused()
+	{
+		GlobalData.team1 = Team.getHumanTeamOnly();
+		GlobalData.team2 = MatchScene.Aliens();
+		InfoGolWindow goal = Add<InfoGolWindow>("goal");
+		goal.window = Add<UISprite>("window", goal.transform);
+		goal.nameLabel = Add<UILabel>("name", goal.transform);
+		goal.faceSprite = Add<UISprite>("face", goal.transform);
+		goal.puntuacio = Add<UILabel>("score", goal.transform);
+		InfoInjuryWindow injury = Add<InfoInjuryWindow>("injury");
+		injury.window = Add<UISprite>("window", injury.transform);
+		injury.nameLabel = Add<UILabel>("name", injury.transform);
+		injury.faceSprite = Add<UISprite>("face", injury.transform);
+		InfoSubsWindow subs = Add<InfoSubsWindow>("subs");
+		subs.window = Add<UISprite>("window", subs.transform);
+		subs.inLabel = Add<UILabel>("in", subs.transform);
+		subs.outLabel = Add<UILabel>("out", subs.transform);
+		subs.inFace = Add<UISprite>("inFace", subs.transform);
+		subs.outFace = Add<UISprite>("outFace", subs.transform);
+		foreach (MonoBehaviour panel in new MonoBehaviour[] { goal, injury, subs })
+			panel.gameObject.SetActive(true);
+		Runtime.Frame();
+
+		GlobalData.stats_goals_minutes = new[] { 2700 };
+		GlobalData.stats_goals_teams = new[] { 0 };
+		GlobalData.stats_goals_player = new[] { 0 };
+		GlobalData.team1.goals = 1;
+		InfoGolWindow.AddGoal();
+		InfoInjuryWindow.AddInjury(GlobalData.team1.players[1]);
+		InfoSubsWindow.AddSubstitution(GlobalData.team1.players[2], GlobalData.team1.players[3]);
+		GlobalData.pauseState = true;
+		Runtime.Run(1f);
+		Assert.False(InfoGolWindow.isVisible() || InfoInjuryWindow.isVisible() || InfoSubsWindow.isVisible());
+		GlobalData.pauseState = false;
+
+		List<string> shown = new List<string>();
+		for (int i = 0; i < 13 * 30; i++)
+		{
+			Runtime.Frame();
+			string now = (InfoGolWindow.isVisible() ? "goal " : "") + (InfoInjuryWindow.isVisible() ? "injury " : "") + (InfoSubsWindow.isVisible() ? "subs " : "");
+			if (now != string.Empty && (shown.Count == 0 || shown.Last() != now))
+				shown.Add(now);
+			if (i == 7)
+				Assert.Equal((-0.5f + 8 / 30f) * Screen.height, goal.window.transform.localPosition.y, 0);
+		}
+		Assert.Equal(new[] { "goal ", "injury ", "subs " }, shown);
+		Assert.Equal("Messi (45')", goal.nameLabel.text);
+		Assert.Equal("1-0", goal.puntuacio.text);
+		Assert.Equal("cris", injury.faceSprite.spriteName);
+		Assert.Equal("Wu Lei", subs.inLabel.text);
+		Assert.Equal(-0.5f, subs.window.bottomAnchor.relative);
+	}
 }
