@@ -60,6 +60,8 @@ public static class MatchScene
 		fx.shadow_fire = Scenes.Make("shadowFire", t);
 		fx.shadow_neutrons = Scenes.Make("shadowNeutrons", t);
 		Add<SphereCollider>("ball", t).radius = 1f;
+		foreach (GameObject effect in new[] { fx.fx_fire, fx.fx_heat, fx.fx_neutrons, fx.shadow_heat, fx.shadow_fire, fx.shadow_neutrons })
+			effect.SetActive(false);
 		fx.gameObject.SetActive(true);
 		return fx;
 	}
