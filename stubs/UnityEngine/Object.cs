@@ -56,7 +56,6 @@ namespace UnityEngine
 				if (o is Component)
 					Remap((Component)o, map);
 			copy.name = source.name + "(Clone)";
-			copy.SetActive(true);
 			copy.AwakeTree();
 			return original is GameObject ? copy : map[original];
 		}
