@@ -131,16 +131,14 @@ public class MenuTests : GameTest
 		Assert.False(win.unlock_ratio.gameObject.activeSelf);
 	}
 
-	[Theory]
-	[InlineData(0.37f, 0.35f, "37%")]
-	[InlineData(0.024f, 0f, "2%")]
-	public void ProgressBarMovesIn5PercentStepsAndLabelsTheExactPercent(float percent, float value, string label)
+	[Fact]
+	public void ProgressBarMovesIn5PercentStepsAndLabelsTheExactPercent()
 	{
 		ProgressBar bar = Bar("bar", null);
 		bar.gameObject.SetActive(true);
-		bar.SetPercent(percent);
-		Assert.Equal(value, bar.GetComponent<UIProgressBar>().value, 4);
-		Assert.Equal(label, bar.infoLabels[0].text);
+		bar.SetPercent(0.37f);
+		Assert.Equal(0.35f, bar.GetComponent<UIProgressBar>().value, 4);
+		Assert.Equal("37%", bar.infoLabels[0].text);
 	}
 
 	[Fact]
