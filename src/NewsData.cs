@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 
 /// <summary>
 /// One news item of the server's list.
@@ -11,7 +10,7 @@ public class NewsData
 	public static NewsData parseJSON(Dictionary<string, object> item)
 	{
 		NewsData n = new NewsData();
-		n.id = (int)double.Parse(System.Convert.ToString(item["id"], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+		n.id = (int)SpaceShipData.number(item, "id");
 		return n;
 	}
 }

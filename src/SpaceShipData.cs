@@ -39,7 +39,7 @@ public class SpaceShipData
 	}
 
 	// The server sends numbers as strings or as numbers.
-	static double number(Dictionary<string, object> item, string key)
+	internal static double number(Dictionary<string, object> item, string key)
 	{
 		return double.Parse(System.Convert.ToString(item[key], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 	}
