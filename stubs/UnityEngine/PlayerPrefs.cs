@@ -46,8 +46,10 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(loadedPath ?? FilePath)));
-			File.WriteAllText(loadedPath ?? FilePath, JsonSerializer.Serialize(Values));
+			// Values loads first, so loadedPath is the file in use.
+			string json = JsonSerializer.Serialize(Values);
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(loadedPath)));
+			File.WriteAllText(loadedPath, json);
 		}
 
 		public static void DeleteAll()
