@@ -50,6 +50,8 @@ public class CameraOrbit : MonoBehaviour
 			if(Input.GetMouseButtonDown(0))
 			{
 				lastPoint = Input.mousePosition;
+				last_x = Input.mousePosition.x;
+				last_y = Input.mousePosition.y;
 				autoRotating = false;
 			}
 				
@@ -136,6 +138,8 @@ public class CameraOrbit : MonoBehaviour
 
 		wantedX = SignedAngleBetween(-Vector3.forward, v1, Vector3.up);
 		wantedY = SignedAngleBetween(-Vector3.forward, v2, Vector3.right);
+		// Below the equator the pitch is negative.
+		if(wantedY > 180f) wantedY -= 360f;
 		Debug.Log("currentX = " + x + " wantedX = " + wantedX);
 
 		autoRotating = true;

@@ -35,8 +35,9 @@ public class Intro : MonoBehaviour {
 	
 	void Update() 
     {
-		// Runs once, on the first frame, so the loading label is drawn while the menu loads.
-		if(!started)
+		// Runs once, on the first frame, so the loading label is drawn while the menu loads; not
+		// while the expansion data is missing, so its message stays.
+		if(!started && !GPlayDownloader.downloading)
 		{
 			started = true;
 			WebConnection.prefillCache();

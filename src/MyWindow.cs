@@ -27,6 +27,7 @@ public class MyWindow : MonoBehaviour {
 	bool thenIn;
 	UISprite	sprite;
 	float fadeSpeed;
+	Color ratioColor;
 	public ProgressBar human_progress_ufo;
 	public ProgressBar alien_progress_ufo;
 
@@ -36,6 +37,7 @@ public class MyWindow : MonoBehaviour {
 		fadingIn = false;
 		fadingOut = false;
 		thenIn = false;
+		ratioColor = unlock_ratio.color;
 	}
 
 	/// <summary>
@@ -147,15 +149,15 @@ public class MyWindow : MonoBehaviour {
 			unlock_ratio.text=LocaleManager.getLiteral("unlock_ratio","n",
 			                                           (ship.victories_current - ship.looses_current).ToString()
 			                                           +"/"+(ship.victories_to_unlock_powerup).ToString());
-
+			unlock_ratio.color=ratioColor;
 		}
 
-		// An empty face name from getGUIPowerUp hides the unlock ratio label. Nothing here turns
-		// it back on for a later ship.
+		// An empty face name from getGUIPowerUp hides the unlock ratio label; a later ship with a
+		// power shows it again.
+		unlock_ratio.gameObject.SetActive(face1 != string.Empty);
 		if(face1 == string.Empty)
 		{
 			face.spriteName=string.Empty;
-			unlock_ratio.gameObject.SetActive(false);
 		}
 
 

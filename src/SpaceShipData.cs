@@ -18,6 +18,8 @@ public class SpaceShipData
 	public int prize_for_all;
 	public int victories_samsung;
 	public int victories_to_unlock_powerup;
+	// The window's title.
+	public string city;
 
 	public GameObject obj;
 
@@ -35,6 +37,7 @@ public class SpaceShipData
 		s.prize_for_all = (int)number(item, "prize_for_all");
 		s.victories_samsung = (int)number(item, "quavilor_victories");
 		s.victories_to_unlock_powerup = (int)number(item, "victories_to_unlock_powerup");
+		s.city = (string)item["city"];
 		return s;
 	}
 

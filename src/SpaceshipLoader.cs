@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// On the globe: loads the ship list, places one ship per entry at its coordinates and turns the
-/// globe to the destroyed ships, then to the last selected alive one.
+/// globe to the destroyed ships, then to the last selected alive one; the menu then shows the news.
 /// </summary>
 public class SpaceshipLoader : MonoBehaviour
 {
@@ -45,6 +45,7 @@ public class SpaceshipLoader : MonoBehaviour
 		}
 		else
 			orbit.goToShipAlive();
+		orbit.menu.showNews();
 	}
 
 	static List<SpaceShipData> byCoordX(List<SpaceShipData> ships)

@@ -197,8 +197,8 @@ public class WebConnection {
 			}else if(s.prize_for_all == 2){
 				if(s.powerup > 0 && s.victories_current - s.looses_current > s.victories_to_unlock_powerup){
 					if(PlayerPrefs.GetInt("SpaceShipHelped_"+s.id,0) > 0){
-					PlayerPrefs.SetInt("SpaceShipsHelpedDestroyed",PlayerPrefs.GetInt("SpaceShipsHelpedDestroyed",0)+1);
 					if(!localpowerups.Contains(s.powerup)){
+						PlayerPrefs.SetInt("SpaceShipsHelpedDestroyed",PlayerPrefs.GetInt("SpaceShipsHelpedDestroyed",0)+1);
 						localpowerups.Add(s.powerup);
 						}
 					}

@@ -77,6 +77,12 @@ public class BootRuleTests : GameTest
 		string shown = Downloader();
 		Assert.StartsWith("Missing data file. Try again later.", shown);
 		Assert.Contains("download started", shown);
+		// The intro waits, so the message stays.
+		Intro intro = Add<Intro>("Intro");
+		intro.gui = new GUIStyle();
+		intro.gameObject.SetActive(true);
+		Runtime.Run(1f);
+		Assert.Equal(string.Empty, Application.loadedLevelName);
 
 		Runtime.Reset();
 		Application.platform = RuntimePlatform.Android;
@@ -135,12 +141,12 @@ public class BootRuleTests : GameTest
 	[Fact]
 	public void OffersGateInputAndStartTheSessionOncePerRun()
 	{
-		for (int scene = 0; scene < 2; scene++)
-		{
-			Runtime.Reset();
-			Add<OffersManager>("OffersManager").gameObject.SetActive(true);
-			Runtime.Frame();
-		}
+		// The intro loads main_menu, which has its own offers object.
+		Scenes.BuildIntro();
+		Runtime.Frame();
+		System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:9");
+		Scenes.BuildMainMenu();
+		Runtime.Frame();
 		Assert.Equal(4, Offers.registrations.Count);
 		Assert.Equal(1, Offers.sessionsStarted);
 

@@ -24,6 +24,7 @@ public abstract class GameTest
 		LocaleManager.loadCurrentLocale();
 		WebConnection.init();
 		GlobalData.pauseState = false;
+		GPlayDownloader.downloading = false;
 		GlobalData.forceBall = 0;
 		AudioController.paused = false;
 		UICamera.selectedObject = null;

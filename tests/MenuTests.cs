@@ -7,19 +7,40 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	[Fact]
-	public void GlobeExplodesTheDestroyedShipsThenTurnsToTheLastSelectedOne()
+	/// <summary>The main_menu scene with the ship list of the server stand-in, from the cache, the
+	/// given ship last selected and won so many times here.</summary>
+	static MainMenu Menu(int selected, int wins)
 	{
+		PlayerPrefs.SetInt("lastSelectedID", selected);
+		PlayerPrefs.SetInt("ship_vict_" + selected, wins);
 		System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:9");
 		PlayerPrefs.SetString("spaceshiplist_cache", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "spaceshiplist.json")));
-		PlayerPrefs.SetInt("lastSelectedID", 23);
+		InputManager.initInputManager(0.2f);
+		return Scenes.BuildMainMenu().menu;
+	}
+
+	static void Swipe(float dx)
+	{
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(600, 300) } };
+		Runtime.Frame();
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(600 + dx, 300), deltaPosition = new Vector2(dx, 0), deltaTime = 0.01f } };
+		Runtime.Frame();
+		Input.touches = new Touch[0];
+		Runtime.Run(0.1f);
+	}
+
+	[Fact]
+	public void MenuExplodesTheDestroyedShipsShowsEachShipInItsWindowSwipesAndShowsTheNews()
+	{
+		MainMenu menu = Menu(23, 3);
+		MyWindow win = menu.window;
 		List<string> events = new List<string>();
 		List<float> times = new List<float>();
-		Action<int, bool> changed = (index, alive) => { events.Add(index + " " + alive); times.Add(Time.time); };
+		Action<int, bool> changed = (index, alive) => { events.Add(index + " " + alive + " " + win.title.text); times.Add(Time.time); };
 		EarthOrbit.cityChanged += changed;
 		try
 		{
-			EarthOrbit orbit = Scenes.BuildMainMenu();
+			EarthOrbit orbit = menu.orbit;
 			Transform cam = GameObject.Find("Main Camera").transform;
 			bool shook = false;
 			string output = Output(() =>
@@ -32,7 +53,7 @@ public class MenuTests : GameTest
 			});
 
 			// Alive ships by coordx: 16, 14, 18, 23; the destroyed one is 24.
-			Assert.Equal(new[] { "0 False", "3 True" }, events);
+			Assert.Equal(new[] { "0 False BRAZIL", "3 True CHINA" }, events);
 			Assert.True(times[1] - times[0] >= 1.2f);
 			Transform dead = SpaceshipLoader.getOrderedDeadList()[0].obj.transform;
 			Transform fill2 = dead.GetChild(0).GetChild(0);
@@ -46,6 +67,51 @@ public class MenuTests : GameTest
 			Assert.Equal(new List<int> { 7 }, orbit.menu.powersToShow);
 			Assert.Equal(23, PlayerPrefs.GetInt("lastSelectedID"));
 			Assert.True((SpaceshipLoader.getOrderedList()[3].obj.transform.position - new Vector3(0, 0, -1)).magnitude < 0.05f);
+
+			Assert.Equal("Net wins to destroy the ship: 3/4", win.requiredVict.text);
+			Assert.Equal("Victories: 3", win.currentVict.text);
+			Assert.Equal("Losses: 0", win.loses.text);
+			Assert.Equal("Galaxy victories: 6", win.samsung.text);
+			Assert.Equal("star_3", win.difficulty_stars.spriteName);
+			Assert.Equal("Blending Shot", win.poweruptounlock.text);
+			Assert.Equal("power_4", win.iconPowerup.spriteName);
+			Assert.Equal("wulei", win.face.spriteName);
+			Assert.Equal("POWER UNLOCKED", win.unlock_ratio.text);
+			Assert.Equal(Color.yellow, win.unlock_ratio.color);
+			Assert.Equal(0.75f, win.human_progress_ufo.GetComponent<UIProgressBar>().value, 3);
+			Assert.Equal("25%", win.alien_progress_ufo.infoLabels[0].text);
+			Assert.Equal(1f, win.GetComponent<UISprite>().alpha);
+			Transform markers = menu.boletes.transform;
+			Assert.Equal(menu.boletes.toScale, markers.GetChild(3).localScale);
+			Assert.Equal(Vector3.one, markers.GetChild(0).localScale);
+
+			Assert.Equal("THE ALIENS ARE BACK", menu.newsController.labelTitle.text);
+			Assert.Equal("A new ship was seen over China.", menu.newsController.labelDes.text);
+			Assert.Equal("READ MORE", menu.newsController.labelButton.text);
+			Assert.False(menu.newsController.spriteButton.gameObject.activeSelf);
+			Assert.Same(menu.newsController.default_text, menu.newsController.picture.mainTexture);
+			Assert.Equal(",5", PlayerPrefs.GetString("news_read"));
+
+			// A swipe to the left brings the next ship, past the last one the first: 16.
+			float lowest = 1f;
+			output = Output(() =>
+			{
+				Swipe(-100);
+				for (int i = 0; i < 30; i++)
+				{
+					Runtime.Frame();
+					lowest = Mathf.Min(lowest, win.GetComponent<UISprite>().alpha);
+				}
+			});
+			Assert.Equal("0 True USA", events[2]);
+			Assert.Equal(16, PlayerPrefs.GetInt("lastSelectedID"));
+			Assert.True((SpaceshipLoader.getOrderedList()[0].obj.transform.position - new Vector3(0, 0, -1)).magnitude < 0.05f);
+			Assert.Equal("Net wins to destroy the ship: 0/5", win.requiredVict.text);
+			Assert.Equal(0f, lowest);
+			Assert.Equal(1f, win.GetComponent<UISprite>().alpha);
+			Assert.Contains("[Audio] play swipe", output);
+			Assert.Equal(menu.boletes.toScale, markers.GetChild(0).localScale);
+			Assert.Equal(Vector3.one, markers.GetChild(3).localScale);
 		}
 		finally
 		{
@@ -53,128 +119,45 @@ public class MenuTests : GameTest
 		}
 	}
 
-	static ProgressBar Bar(string name, Transform parent)
-	{
-		ProgressBar bar = Add<UIProgressBar>(name, parent).gameObject.AddComponent<ProgressBar>();
-		bar.infoLabels = new[] { Add<UILabel>(name + "Label", bar.transform) };
-		return bar;
-	}
-
-	static MyWindow Window()
-	{
-		UISprite sprite = Add<UISprite>("window");
-		Transform w = sprite.transform;
-		MyWindow win = sprite.gameObject.AddComponent<MyWindow>();
-		win.title = Add<UILabel>("title", w);
-		win.requiredVict = Add<UILabel>("required", w);
-		win.currentVict = Add<UILabel>("current", w);
-		win.loses = Add<UILabel>("loses", w);
-		win.difficulty = Add<UILabel>("difficulty", w);
-		win.poweruptounlock = Add<UILabel>("power", w);
-		win.samsung = Add<UILabel>("samsung", w);
-		win.ask_help = Add<UILabel>("help", w);
-		win.unlock_ratio = Add<UILabel>("ratio", w);
-		win.iconPowerup = Add<UISprite>("icon", w);
-		win.face = Add<UISprite>("face", w);
-		win.difficulty_stars = Add<UISprite>("stars", w);
-		win.sharebutton = Add<UIButton>("share", w);
-		win.human_progress_ufo = Bar("human", w);
-		win.alien_progress_ufo = Bar("alien", w);
-		sprite.gameObject.SetActive(true);
-		Runtime.Frame();
-		return win;
-	}
-
-	static SpaceShipData Ship(int needed, int wins, int losses, int power)
-	{
-		return new SpaceShipData { victories_needed = needed, victories_current = wins, looses_current = losses, victories_samsung = 40,
-			difficulty_level = 7, powerup = power, victories_to_unlock_powerup = 6 };
-	}
-
 	[Fact]
-	public void ShipWindowShowsTheShipsProgressAndPower()
+	public void SwipesWaitForTheExplosionsAndWrapAndTheWindowShowsEachShipAfresh()
 	{
-		MyWindow win = Window();
-		win.fillInfo(Ship(5, 4, 1, 3));
+		MainMenu menu = Menu(14, 2);
+		MyWindow win = menu.window;
+		Runtime.Frame();
+		Swipe(-100);
+		Assert.Equal(1, menu.orbit.currentShip);
+		Assert.Equal("BRAZIL", win.title.text);
 
-		Assert.Equal("Net wins to destroy the ship: 3/5", win.requiredVict.text);
-		Assert.Equal("Victories: 4", win.currentVict.text);
-		Assert.Equal("Losses: 1", win.loses.text);
-		Assert.Equal("Galaxy victories: 40", win.samsung.text);
-		Assert.Equal("star_3", win.difficulty_stars.spriteName);
-		Assert.Equal("Warp Speed", win.poweruptounlock.text);
-		Assert.Equal("power_3", win.iconPowerup.spriteName);
-		Assert.Equal("cris", win.face.spriteName);
-		Assert.Equal("Net wins to unlock the power: 3/6", win.unlock_ratio.text);
-		Assert.Equal(0.6f, win.human_progress_ufo.GetComponent<UIProgressBar>().value, 3);
-		Assert.Equal("40%", win.alien_progress_ufo.infoLabels[0].text);
+		Runtime.Run(3f);
+		// 2 net wins of 3 needed: the bar moves in 5% steps, its label shows the exact percent.
+		Assert.Equal("PORTUGAL", win.title.text);
+		Assert.Equal(0.65f, win.human_progress_ufo.GetComponent<UIProgressBar>().value, 3);
+		Assert.Equal("67%", win.human_progress_ufo.infoLabels[0].text);
+		Assert.Equal(Color.yellow, win.unlock_ratio.color);
+
+		Swipe(100);
+		Assert.Equal("USA", win.title.text);
+		Assert.Equal("Net wins to unlock the power: 0/3", win.unlock_ratio.text);
+		Assert.Equal(Color.white, win.unlock_ratio.color);
+
+		SpaceshipLoader.getOrderedList()[2].powerup = 0;
+		Swipe(100);
+		Swipe(100);
+		Assert.Equal("SPAIN", win.title.text);
+		Assert.Equal("Net wins to destroy the ship: 0/?", win.requiredVict.text);
+		Assert.Equal(string.Empty, win.face.spriteName);
+		Assert.False(win.unlock_ratio.gameObject.activeSelf);
+
+		Swipe(-100);
+		Assert.Equal("CHINA", win.title.text);
+		Assert.True(win.unlock_ratio.gameObject.activeSelf);
 
 		int clicks = 0;
 		win.addOnClick(new EventDelegate(() => clicks += 10));
 		win.addOnClick(new EventDelegate(() => clicks++));
 		win.sharebutton.gameObject.SendMessage("OnClick");
 		Assert.Equal(1, clicks);
-	}
-
-	[Fact]
-	public void ShipWindowBranches()
-	{
-		MyWindow win = Window();
-		win.fillInfo(Ship(-1, 9, 2, 3));
-		Assert.Equal("Net wins to destroy the ship: 7/?", win.requiredVict.text);
-		Assert.Equal("POWER UNLOCKED", win.unlock_ratio.text);
-		Assert.Equal(Color.yellow, win.unlock_ratio.color);
-		Assert.Equal(0f, win.human_progress_ufo.GetComponent<UIProgressBar>().value);
-
-		win.fillInfo(Ship(5, 1, 0, 0));
-		Assert.Equal(string.Empty, win.face.spriteName);
-		Assert.False(win.unlock_ratio.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void ProgressBarMovesIn5PercentStepsAndLabelsTheExactPercent()
-	{
-		ProgressBar bar = Bar("bar", null);
-		bar.gameObject.SetActive(true);
-		bar.SetPercent(0.37f);
-		Assert.Equal(0.35f, bar.GetComponent<UIProgressBar>().value, 4);
-		Assert.Equal("37%", bar.infoLabels[0].text);
-	}
-
-	[Fact]
-	public void WindowFadesOutThenIn()
-	{
-		MyWindow win = Window();
-		UISprite sprite = win.GetComponent<UISprite>();
-		win.fadeOutThenIn(2f);
-		Runtime.Run(0.25f, 0.05f);
-		Assert.Equal(0.5f, sprite.alpha, 3);
-		Runtime.Run(0.25f, 0.05f);
-		Assert.Equal(0f, sprite.alpha, 3);
-		Runtime.Run(0.55f, 0.05f);
-		Assert.Equal(1f, sprite.alpha, 3);
-		Runtime.Run(0.5f, 0.05f);
-		Assert.Equal(1f, sprite.alpha, 3);
-	}
-
-	[Fact]
-	public void SelectorGrowsTheCurrentMarkerAndShrinksTheOthers()
-	{
-		BoletesSwipe swipe = Add<BoletesSwipe>("markers");
-		UISprite[] markers = Enumerable.Range(0, 3).Select(i => Add<UISprite>("marker" + i, swipe.transform)).ToArray();
-		markers[0].transform.localScale = swipe.toScale;
-		swipe.orbit = Add<EarthOrbit>("globe");
-		swipe.orbit.currentShip = 1;
-		swipe.swipe_sound = new AudioClip("swipe", 0.3f);
-		swipe.gameObject.SetActive(true);
-
-		string output = Output(() => { swipe.changed(); Runtime.Run(0.1f, 0.05f); });
-		Assert.Contains("[Audio] play swipe", output);
-		Assert.Equal(1.2f, markers[1].transform.localScale.x, 3);
-		Runtime.Run(0.15f, 0.05f);
-		Assert.Equal(swipe.toScale, markers[1].transform.localScale);
-		Assert.Equal(Vector3.one, markers[0].transform.localScale);
-		Assert.Equal(Vector3.one, markers[2].transform.localScale);
 	}
 
 	[Fact]
@@ -205,10 +188,24 @@ public class MenuTests : GameTest
 
 		Runtime.Run(10f);
 		float y = orbit.transform.eulerAngles.y;
+		// A one-frame tap elsewhere does not glide.
+		Input.mousePosition = new Vector3(900, 600);
+		Input.SetMouseButton(0, true);
+		Runtime.Frame();
+		Input.SetMouseButton(0, false);
+		Runtime.Run(1f);
+		Assert.Equal(y, orbit.transform.eulerAngles.y, 1);
+
 		GameObject ship = Scenes.Make("ship");
 		orbit.rotateTo(new SpaceShipData { obj = ship });
 		Runtime.Run(1f);
 		Assert.Equal(Mathf.Repeat(y - 50f, 360f), orbit.transform.eulerAngles.y, 0);
+
+		// A ship below the equator brings the pitch down, to its lower limit.
+		ship.transform.position = new Vector3(0, -1, -1);
+		orbit.rotateTo(new SpaceShipData { obj = ship });
+		Runtime.Run(3f);
+		Assert.Equal(340f, orbit.transform.eulerAngles.x, 1);
 	}
 
 	[Fact]
@@ -259,26 +256,10 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void NewsPanelShowsTheItemOpensItsLinkAndScrollsWithTheStick()
+	public void NewsPanelOpensItsLinkLoadsItsPictureAndScrollsWithTheStick()
 	{
-		NewsController news = Add<NewsController>("news");
-		Transform t = news.transform;
-		news.scroll = Add<UIScrollView>("scroll", t);
-		news.scroll.scrollHeight = 100;
-		news.labelDes = Add<UILabel>("text", t);
-		news.labelTitle = Add<UILabel>("title", t);
-		news.labelButton = Add<UILabel>("buttonLabel", t);
-		news.spriteButton = Add<UISprite>("button", t);
-		news.backButton = Scenes.Make("back", t);
-		news.picture = Add<UITexture>("picture", t);
-		news.default_text = new Texture2D(8, 8);
-		news.gameObject.SetActive(true);
+		NewsController news = Menu(16, 0).newsController;
 		Runtime.Frame();
-
-		news.setText("NEWS", "No link", "", false, "", "GO");
-		Assert.False(news.spriteButton.gameObject.activeSelf);
-		Assert.Same(news.default_text, news.picture.mainTexture);
-		Assert.Equal("NEWS", news.labelTitle.text);
 
 		string picture = new System.Uri(Path.Combine(AppContext.BaseDirectory, "Resources", "strikerGui", "flecha4.png")).AbsoluteUri;
 		news.setText("NEWS", "With link", "http://example.org/news", true, picture, "GO");

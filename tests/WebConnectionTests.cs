@@ -80,7 +80,10 @@ public class WebConnectionTests : GameTest, IDisposable
 	[Fact]
 	public void LocalResultsDestroyShipsThatWereAliveAndUnlockPowers()
 	{
+		SpaceShipData helped = new SpaceShipData { id = 30, prize_for_all = 2, powerup = 9, victories_current = 5, victories_to_unlock_powerup = 3 };
+		PlayerPrefs.SetInt("SpaceShipHelped_30", 1);
 		Load();
+		WebConnection.spaceships.Add(helped);
 		PlayerPrefs.SetString("spaceshiplist_alive", "14,23");
 		PlayerPrefs.SetInt("ship_vict_14", 4);
 		PlayerPrefs.SetInt("ship_lose_14", 1);
@@ -90,11 +93,16 @@ public class WebConnectionTests : GameTest, IDisposable
 		WebConnection.preCheckData(false);
 
 		// 14: 3 net wins of 3, alive before: destroyed, its power 3 unlocked. 16: 5 of 5 but not
-		// in the saved alive list: not shown. 23: 2 of 4: stays, its power 4 unlocked.
+		// in the saved alive list: not shown. 23: 2 of 4: stays, its power 4 unlocked. 30: helped and
+		// destroyed, its power 9 unlocked and counted once however often the list loads.
 		Assert.Equal(new[] { 24, 14 }, WebConnection.spaceships_destroyed.Select(s => s.id));
 		Assert.Equal(new[] { 18, 23 }, WebConnection.spaceships.Select(s => s.id));
-		Assert.Equal("3,12,4", PlayerPrefs.GetString("LocalPowerups"));
-		Assert.Equal(new[] { 2, 7, 3, 12, 4 }, WebConnection.powerups_unlocked);
+		Assert.Equal("3,12,4,9", PlayerPrefs.GetString("LocalPowerups"));
+		Assert.Equal(new[] { 2, 7, 3, 12, 4, 9 }, WebConnection.powerups_unlocked);
+		Load();
+		WebConnection.spaceships.Add(helped);
+		WebConnection.preCheckData(false);
+		Assert.Equal(1, PlayerPrefs.GetInt("SpaceShipsHelpedDestroyed"));
 	}
 
 	[Fact]
