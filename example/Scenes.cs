@@ -16,7 +16,7 @@ public static class Scenes
 		return go;
 	}
 
-	static T Add<T>(string name, Transform parent) where T : Component, new()
+	public static T Add<T>(string name, Transform parent = null) where T : Component, new()
 	{
 		return Make(name, parent).AddComponent<T>();
 	}

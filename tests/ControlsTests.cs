@@ -92,11 +92,6 @@ public class ControlsTests : GameTest
 		Assert.Equal(force, Shot(Swipe(x, y, seconds)), 0);
 	}
 
-	static Touch Touching(TouchPhase phase, float x, Vector2 delta = default(Vector2), float dt = 0.01f)
-	{
-		return new Touch { phase = phase, position = new Vector2(x, 300), deltaPosition = delta, deltaTime = dt };
-	}
-
 	[Fact]
 	public void PowerBarSweepsInRealTimeAndFiresOnANewTouchOfTheRightHalf()
 	{

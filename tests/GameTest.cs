@@ -58,6 +58,11 @@ public abstract class GameTest
 
 	protected static T Add<T>(string name, Transform parent = null) where T : Component, new()
 	{
-		return Scenes.Make(name, parent).AddComponent<T>();
+		return Scenes.Add<T>(name, parent);
+	}
+
+	protected static Touch Touching(TouchPhase phase, float x, Vector2 delta = default(Vector2), float dt = 0.01f)
+	{
+		return new Touch { phase = phase, position = new Vector2(x, 300), deltaPosition = delta, deltaTime = dt };
 	}
 }

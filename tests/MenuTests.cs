@@ -21,9 +21,9 @@ public class MenuTests : GameTest
 
 	static void Swipe(float dx)
 	{
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(600, 300) } };
+		Input.touches = new[] { Touching(TouchPhase.Began, 600) };
 		Runtime.Frame();
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(600 + dx, 300), deltaPosition = new Vector2(dx, 0), deltaTime = 0.01f } };
+		Input.touches = new[] { Touching(TouchPhase.Moved, 600 + dx, new Vector2(dx, 0)) };
 		Runtime.Frame();
 		Input.touches = new Touch[0];
 		Runtime.Run(0.1f);
