@@ -487,9 +487,7 @@ public class AnimationController : MonoBehaviour {
                 }
                 break;
             case KEEPER_CELEBRATION:
-                // This compares against the outfield CELEBRATION id, because actualAnimation is
-                // shared by both id sets.
-                if (actualAnimation == CELEBRATION)
+                if (actualAnimation == KEEPER_CELEBRATION)
                     break;
                 
                 if (!animator.GetCurrentAnimatorStateInfo(0).IsName("celebration1") &&
@@ -514,7 +512,7 @@ public class AnimationController : MonoBehaviour {
                 }
                 break;
             case KEEPER_SORROW:
-                if (actualAnimation == SORROW)
+                if (actualAnimation == KEEPER_SORROW)
                     break;
 
                 if (!animator.GetCurrentAnimatorStateInfo(0).IsName("deception") &&
@@ -537,8 +535,8 @@ public class AnimationController : MonoBehaviour {
                             animator.SetTrigger("deception2");
                         else
                             animator.SetTrigger("deception3");
-                        is_jumping = false;
                     }
+                    is_jumping = false;
                 }
                 break;
             case SHORT_JUMP_RIGHT:

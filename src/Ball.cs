@@ -143,7 +143,8 @@ public class Ball : MonoBehaviour
 		float a = c.xradius;
 		float b = c.yradius;
 		
-		// Slope of the ellipse tangent at (x1, y1) is -b²x/(a²y); y1 of zero divides by zero here.
+		// Slope of the ellipse tangent at (x1, y1) is -b²x/(a²y); at y1 of zero the tangent is
+		// vertical and the normal is set below.
 		float m = (-b * b * x1) / (a * a * y1);
 		float n = (a * a * b * b) / a * y1;
 		
@@ -152,6 +153,8 @@ public class Ball : MonoBehaviour
 		
 		Vector3 d = p2 - p1;
 		Vector3 normal = new Vector3(-d.z, 0f, d.x);
+		if(y1 == 0f)
+			normal = new Vector3(-x1, 0f, 0f);
 		
 		// The normal is flipped on the upper half so it points inward, back into the arena.
 		if(y1 > 0)

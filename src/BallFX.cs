@@ -134,8 +134,9 @@ public class BallFX : MonoBehaviour
 
 	private void disableFX()
 	{
-		// A visible normal shadow means no effect is showing, so there is nothing to clear.
-		if(shadow_normal.renderer.enabled)
+		// A visible normal shadow and no hit effect mean nothing is showing, so there is nothing to
+		// clear.
+		if(shadow_normal.renderer.enabled && !fx_hit.activeSelf)
 			return;
 
 		fx_fire.SetActive(false);

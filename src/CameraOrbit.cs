@@ -102,14 +102,17 @@ public class CameraOrbit : MonoBehaviour
 				}
 			}
 
-			// After rotateTo, yaw spins at 50 degrees per second; any touch stops it.
+			// After rotateTo, yaw turns at 50 degrees per second the short way to the ship and stops
+			// there; any touch stops it.
 			if(autoRotating)
 			{
 				x += (autoRotatingIncrease? 50f:-50f) * Time.deltaTime;
+				if(Mathf.DeltaAngle(x, wantedX) > 0f != autoRotatingIncrease)
+					x = wantedX;
 				y = Mathf.Lerp(y, wantedY, Time.deltaTime);
 			}
 
-			// x stays within (-360, 360) so it cannot grow without bound while spinning.
+			// x stays within (-360, 360) so it cannot grow without bound.
 			x = x % 360.0f;
 			y = ClampAngle(y, yMinLimit, yMaxLimit);
 			
@@ -141,6 +144,7 @@ public class CameraOrbit : MonoBehaviour
 		// Below the equator the pitch is negative.
 		if(wantedY > 180f) wantedY -= 360f;
 		Debug.Log("currentX = " + x + " wantedX = " + wantedX);
+		autoRotatingIncrease = Mathf.DeltaAngle(x, wantedX) > 0f;
 
 		autoRotating = true;
 	}

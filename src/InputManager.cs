@@ -42,7 +42,7 @@ public class InputManager : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		for (int i = 0; i < list.Count; i++)
+		for (int i = list.Count - 1; i >= 0; i--)
 		{
 			if(Time.timeSinceLevelLoad >= list[i].nextTimeDequeue)
 				list.RemoveAt(i);

@@ -85,13 +85,14 @@ public class MyWindow : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Speed is alpha per second, so 2.0 goes from 0 to 1 in half a second. Calling this does not
-	/// clear fadingOut, but Update runs fade in first.
+	/// Speed is alpha per second, so 2.0 goes from 0 to 1 in half a second. A fade out in progress
+	/// is dropped.
 	/// </summary>
 	public void fadeIn(float _fadeSpeed)
 	{
 		fadeSpeed=_fadeSpeed;
 		fadingIn=true;
+		fadingOut=false;
 		thenIn=false;
 	}
 

@@ -27,13 +27,15 @@ public class NewsController : MonoBehaviour {
         visible = false;
 	}
     /// <summary>
-    /// Replaces the picture once the download finishes; until then the previous texture stays.
+    /// Replaces the picture once the download finishes; until then, or if it fails, the previous
+    /// texture stays.
     /// </summary>
     private IEnumerator loadImage(string url)
     {
         WWW www = new WWW(url);
         yield return www;
-        picture.mainTexture = www.texture;
+        if (www.error == null)
+            picture.mainTexture = www.texture;
     }
 
     public	void setText(string title, string des, string u, bool has_pict, string pict_url, string button)
@@ -57,6 +59,8 @@ public class NewsController : MonoBehaviour {
         // without touch.
         if (Input.GetJoystickNames().Length != 0)
             UICamera.selectedObject = backButton;
+        // An older picture download still running must not overwrite this item's picture.
+        StopAllCoroutines();
         if (has_pict) StartCoroutine(loadImage(pict_url));
         else picture.mainTexture = default_text;
 

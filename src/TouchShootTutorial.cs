@@ -35,7 +35,7 @@ public class TouchShootTutorial : MonoBehaviour {
 	}
 	
 	public static void stopTutorialAnimation(){
-		iTween.Stop();
+		iTween.StopByName("cursor_tutorial");
 		active = false;
 }
 	

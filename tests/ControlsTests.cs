@@ -65,8 +65,13 @@ public class ControlsTests : GameTest
 		Rect later = GUI.drawn.Single(d => d.kind == "Texture").rect;
 		Assert.NotEqual(first.y, later.y);
 
+		// Stopping the tutorial leaves the scene's other tweens running.
+		GameObject other = Scenes.Make("other");
+		other.SetActive(true);
+		iTween.ValueTo(other, new System.Collections.Hashtable { { "from", Vector3.zero }, { "to", Vector3.one }, { "time", 5 } });
 		string output = Swipe(640, 200, 0.4f);
 		Assert.Empty(GUI.drawn);
+		Assert.NotNull(other.GetComponent<iTween>());
 		Assert.Equal(280f, Shot(output), 1);
 		Assert.Matches(@"setInputsFreeKick\(-?[\d.e-]+, 0, -280\)", output);
 		Runtime.Run(0.9f);

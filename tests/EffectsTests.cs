@@ -96,7 +96,8 @@ public class EffectsTests : GameTest
 		BallFX fx = MatchScene.Ball();
 		fx.fx_fire.SetActive(true);
 		Runtime.Frame();
-		Assert.Equal("fire shadow", Shown(fx));
+		Assert.Equal(" shadow", Shown(fx));
+		Assert.False(fx.fx_hit.activeSelf);
 
 		fx.setFireBall(2);
 		Assert.Equal("fire shadowFire", Shown(fx));

@@ -153,6 +153,14 @@ public class MenuTests : GameTest
 		Assert.Equal("CHINA", win.title.text);
 		Assert.True(win.unlock_ratio.gameObject.activeSelf);
 
+		// A fade in during a fade out ends at full alpha.
+		Runtime.Run(1f);
+		win.fadeOut(1f);
+		Runtime.Run(0.3f);
+		win.fadeIn(2f);
+		Runtime.Run(2f);
+		Assert.Equal(1f, win.GetComponent<UISprite>().alpha);
+
 		int clicks = 0;
 		win.addOnClick(new EventDelegate(() => clicks += 10));
 		win.addOnClick(new EventDelegate(() => clicks++));
@@ -196,10 +204,14 @@ public class MenuTests : GameTest
 		Runtime.Run(1f);
 		Assert.Equal(y, orbit.transform.eulerAngles.y, 1);
 
+		// The yaw turns to the ship's side and stays there.
 		GameObject ship = Scenes.Make("ship");
+		ship.transform.position = new Vector3(1, 0, 0);
 		orbit.rotateTo(new SpaceShipData { obj = ship });
 		Runtime.Run(1f);
-		Assert.Equal(Mathf.Repeat(y - 50f, 360f), orbit.transform.eulerAngles.y, 0);
+		Assert.Equal(y + 50f, orbit.transform.eulerAngles.y, 0);
+		Runtime.Run(5f);
+		Assert.Equal(270f, orbit.transform.eulerAngles.y, 1);
 
 		// A ship below the equator brings the pitch down, to its lower limit.
 		ship.transform.position = new Vector3(0, -1, -1);

@@ -10,13 +10,13 @@ public class iTween : MonoBehaviour
 	Vector3 from, to;
 	float time, delay, elapsed;
 	EaseType easeType;
-	string onStart, onUpdate, onComplete;
+	string tweenName, onStart, onUpdate, onComplete;
 	bool begun;
 
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
 		iTween tween = target.AddComponent<iTween>();
-		tween.name = args.ContainsKey("name") ? (string)args["name"] : "iTween";
+		tween.tweenName = args["name"] as string;
 		tween.from = (Vector3)args["from"];
 		tween.to = (Vector3)args["to"];
 		tween.time = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f;
@@ -27,12 +27,12 @@ public class iTween : MonoBehaviour
 		tween.onComplete = args["oncomplete"] as string;
 	}
 
-	/// <summary>Stops every running tween.</summary>
-	public static void Stop()
+	/// <summary>Stops the running tweens of that name.</summary>
+	public static void StopByName(string name)
 	{
 		foreach (GameObject go in Runtime.AllObjects())
 			foreach (Component c in go.components.ToArray())
-				if (c is iTween)
+				if (c is iTween && ((iTween)c).tweenName == name)
 					Destroy(c);
 	}
 

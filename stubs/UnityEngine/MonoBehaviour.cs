@@ -22,6 +22,12 @@ namespace UnityEngine
 				Runtime.coroutines.Add(new Runtime.Pending { target = this, routine = routine });
 		}
 
+		/// <summary>Drops the routines this script started.</summary>
+		public void StopAllCoroutines()
+		{
+			Runtime.coroutines.RemoveAll(p => p.target == this);
+		}
+
 		internal override void OnCloned()
 		{
 			awoken = false;

@@ -18,6 +18,17 @@ namespace UnityEngine
 
 		public bool isDone { get { return download.IsCompleted; } }
 
+		/// <summary>Why the download failed, or null when it succeeded.</summary>
+		public string error
+		{
+			get
+			{
+				if (!download.IsCompleted || download.IsCompletedSuccessfully)
+					return null;
+				return download.IsCanceled ? "cancelled" : download.Exception.GetBaseException().Message;
+			}
+		}
+
 		/// <summary>The downloaded image, or null when the download failed or is not an image.</summary>
 		public Texture2D texture
 		{
