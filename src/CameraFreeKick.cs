@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 /// Free-kick camera. While enabled it replaces the main camera, reads a swipe, sends the shot
 /// vector to the native logic, and hands back after the shot or after 10 seconds.
 /// </summary>
-public class CameraFreekick : MonoBehaviour {
+public class CameraFreeKick : MonoBehaviour {
 	
 	[DllImport ("StrikerLogic")]
 	static private extern void setInputsFreeKick(float x, float y, float z);

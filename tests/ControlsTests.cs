@@ -5,7 +5,7 @@ using Xunit;
 
 public class ControlsTests : GameTest
 {
-	CameraFreekick freeKick;
+	CameraFreeKick freeKick;
 	GameObject mainCamera;
 
 	/// <summary>Ball at the centre spot, the floor, the main camera, the tutorial and the free-kick camera.</summary>
@@ -20,7 +20,7 @@ public class ControlsTests : GameTest
 		mainCamera.AddComponent<Camera>();
 		mainCamera.tag = "MainCamera";
 		Add<TouchShootTutorial>("tutorial").gameObject.SetActive(true);
-		freeKick = Add<Camera>("FreeKickCamera").gameObject.AddComponent<CameraFreekick>();
+		freeKick = Add<Camera>("FreeKickCamera").gameObject.AddComponent<CameraFreeKick>();
 		freeKick.tag = "MainCamera";
 		foreach (GameObject go in new[] { mainCamera, freeKick.gameObject })
 			go.SetActive(true);
