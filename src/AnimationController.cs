@@ -318,8 +318,8 @@ public class AnimationController : MonoBehaviour {
 
         // The referee has no effects, so setup stops here and the FX lookups stay null.
         if(isReferee){
-            actualAnimation = 1;
-            previousAnimation = 1;
+            actualAnimation = REFEREE_RUNNING;
+            previousAnimation = REFEREE_RUNNING;
             pos = transform.position;
             return;
         }
@@ -460,7 +460,7 @@ public class AnimationController : MonoBehaviour {
                     // Sound and ball hit effect play only on the frame the state changes to
                     // shooting, not while it is held.
                     if (id != actualAnimation) {
-                        audioController.playAnimation(0, team_id);
+                        audioController.playAnimation(AudioController.KICK, team_id);
                         ball_fx.enableFXHit();
                     }
 
@@ -632,14 +632,14 @@ public class AnimationController : MonoBehaviour {
     public int checkPlayer(bool control) {
 
         if (!player.powerup_active) {
-            if (player.id == 17) {
+            if (player.id == Player.POWERUP_THIAGO_SILVA) {
                 isSpecialAnim = false;
             }
         }
 
         // Powers 19 and 8 activate as soon as the player's power is on. The others wait until
         // activatePowerNow has been set through startExplosion or setActivatePowerNow.
-        if (powerup_active == 0 && player.powerup_active && (activatePowerNow || player.id == 19 || player.id == 8)) {
+        if (powerup_active == 0 && player.powerup_active && (activatePowerNow || player.id == Player.POWERUP_PETER_CECH || player.id == Player.POWERUP_GRAVITATIONAL_HOLE)) {
             activatePowerup(false);
         }
         else if (powerup_active != 0 && !player.powerup_active) {
@@ -670,18 +670,18 @@ public class AnimationController : MonoBehaviour {
         player.setStatsPlayer(player_num);
 
         switch (powerup_active) {
-            case 7:
+            case Player.POWERUP_NEUTRONIAL_BALL_CONTROL:
                 fx_aura.gameObject.SetActive(true);
                 break;
-            case 2:
-            case 4:
-            case 5:
+            case Player.POWERUP_AUTOMATIC_DRIBBLING:
+            case Player.POWERUP_BLENDING_SHOT:
+            case Player.POWERUP_DOUBLE_HELIX:
                 fx_gotze.gameObject.SetActive(true);
                 break;
-            case 6:
+            case Player.POWERUP_SPATIAL_PLAYING:
                 fx_space.gameObject.SetActive(true);
                 break;
-            case 8:
+            case Player.POWERUP_GRAVITATIONAL_HOLE:
                 fx_black_hole.gameObject.SetActive(true);
 
                 // The collider grows by 8 on y and z and by 3 on x. For example, (1, 1, 1) becomes
@@ -694,13 +694,13 @@ public class AnimationController : MonoBehaviour {
                 handsColliders[0].size = vHandColliderHands;
                 handsColliders[1].size = handsColliders[0].size;
                 break;
-            case 9:
+            case Player.POWERUP_GRALACTIC_PYRAMID:
                 fx_pyramid.gameObject.SetActive(true);
                 break;
-            case 10:
+            case Player.POWERUP_PHOTON_LASER:
                 fx_laser.gameObject.SetActive(true);
                 break;
-            case 13:
+            case Player.POWERUP_SUPERNOVA_BREAK:
                 fx_aura_rooney.gameObject.SetActive(true);
 
                 GameObject power_game_object = (GameObject)GameObject.Instantiate(player_bomb_collider, this.transform.position, Quaternion.identity);
@@ -719,18 +719,18 @@ public class AnimationController : MonoBehaviour {
                 power.current_team = team_id;
 
                 break;
-            case 14:
+            case Player.POWERUP_HEAT_SEEKING:
                 fx_aura.gameObject.SetActive(true);
                 break;
-            case 11:
-            case 12:
+            case Player.POWERUP_ROCKET_ACCELERATION:
+            case Player.POWERUP_SPEED_SPRINT:
                 fx_teleport.gameObject.SetActive(true);
                 break;
-            case 3:
-            case 15:
+            case Player.POWERUP_WARP_SPEED:
+            case Player.POWERUP_PHILLIP_LAHM:
                 fx_supersonic_vel.gameObject.SetActive(true);
                 break;
-            case 16:
+            case Player.POWERUP_KOMPANY:
                 fx_ice_wall.gameObject.SetActive(true);
 
                 // The particle list is fetched once and reused by later activations and by
@@ -762,7 +762,7 @@ public class AnimationController : MonoBehaviour {
                 }
 
                 break;
-            case 17:
+            case Player.POWERUP_THIAGO_SILVA:
 
                 GameObject power_game_object2 = (GameObject)GameObject.Instantiate(player_bomb_collider, this.transform.position, Quaternion.identity);
                 PlayerFallCollider power2 = power_game_object2.GetComponent<PlayerFallCollider>();
@@ -778,10 +778,10 @@ public class AnimationController : MonoBehaviour {
 
                 fx_explosion.gameObject.SetActive(true);
                 break;
-            case 18:
+            case Player.POWERUP_IVANOVIC:
                 fx_gravity_ball.gameObject.SetActive(true);
                 break;
-            case 19:
+            case Player.POWERUP_PETER_CECH:
 
                 Vector3 vHandColliderHands2 = originalHandColliderHands;
                 vHandColliderHands2 = vHandColliderHands2 * 8;
@@ -955,7 +955,7 @@ public class AnimationController : MonoBehaviour {
                 }
                 
                 if (id != actualAnimation) {
-                    audioController.playAnimation(0, team_id);
+                    audioController.playAnimation(AudioController.KICK, team_id);
                     ball_fx.enableFXHit();
                 }
                 break;
@@ -963,7 +963,7 @@ public class AnimationController : MonoBehaviour {
                 if (!animator.GetCurrentAnimatorStateInfo(0).IsName("tackle")) {
                     animator.SetTrigger("tackle");
                     if(id != actualAnimation)
-                        audioController.playAnimation(3, team_id); 
+                        audioController.playAnimation(AudioController.TACKLE, team_id); 
                 }
                 break;
             case CELEBRATION:
@@ -999,7 +999,7 @@ public class AnimationController : MonoBehaviour {
 
                     animator.SetTrigger("fall1");
                     if(id != actualAnimation)
-                        audioController.playAnimation(2, team_id);
+                        audioController.playAnimation(AudioController.FALL, team_id);
                 }
                 break;
             case SORROW:
@@ -1042,7 +1042,7 @@ public class AnimationController : MonoBehaviour {
 
                     animator.SetTrigger("fallback");
                     if(id != actualAnimation)
-                        audioController.playAnimation(2, team_id);
+                        audioController.playAnimation(AudioController.FALL, team_id);
                 }
 
                 break;

@@ -215,11 +215,11 @@ public class Player
         {
             // Team 0 sends boosted stats: speed is remapped to 25 to 99, and shoot, defense and
             // technique are cut to 60% before any boost is added.
-            setStatsPlayer(0, this.player_num, this.calcularStatpowerup(recalcularStat(this.speed), 0),
-                this.calcularStatpowerup(reduceStat(this.shoot, 0.6f), 1),
-                this.calcularStatpowerup(reduceStat(this.defense,0.6f), 2), 
-                this.calcularStatpowerup(reduceStat(this.technique, 0.6f), 3), 
-                this.calcularStatpowerup(this.strength, 4),
+            setStatsPlayer(0, this.player_num, this.calcularStatpowerup(recalcularStat(this.speed), STAT_SPEED),
+                this.calcularStatpowerup(reduceStat(this.shoot, 0.6f), STAT_SHOOT),
+                this.calcularStatpowerup(reduceStat(this.defense,0.6f), STAT_DEFENSE), 
+                this.calcularStatpowerup(reduceStat(this.technique, 0.6f), STAT_TECHNIQUE), 
+                this.calcularStatpowerup(this.strength, STAT_STRENGTH),
                 this.stamina);
 
 
