@@ -1178,7 +1178,7 @@ public class AnimationController : MonoBehaviour {
                         Quaternion rotationGoal = Quaternion.LookRotation(ball.transform.position - head.position);
 
                         float angle = Mathf.DeltaAngle(0, -rotationGoal.eulerAngles.x);
-                        float angle2 = Mathf.DeltaAngle(0, base.transform.eulerAngles.y - rotationGoal.eulerAngles.y);
+                        float angle2 = Mathf.DeltaAngle(0, transform.eulerAngles.y - rotationGoal.eulerAngles.y);
 
                         // Pitch is limited to -20..30 degrees and yaw to -50..50. DeltaAngle first
                         // maps Euler angles into -180..180, so that 350 becomes -10.

@@ -70,8 +70,6 @@ public class EarthOrbit : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		int auto_speed = 200;
-
 		if(rotating)
 		{
 			transform.rotation = Quaternion.Lerp(transform.rotation, wantedRotation, Time.deltaTime * autoRotationSpeed);

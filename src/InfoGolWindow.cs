@@ -114,9 +114,9 @@ public class InfoGolWindow : MonoBehaviour
 	public static void AddGoal()
 	{
 		// Returns when no goal has been recorded yet.
-		if((int) GlobalData.stats_goals_teams.Length - 1 < 0 || (int) GlobalData.stats_goals_teams.Length - 1 >= GlobalData.stats_goals_teams.Length || GlobalData.stats_goals_teams.Length == 0)
+		if(GlobalData.stats_goals_teams.Length == 0)
 			return;
-		if((int) GlobalData.stats_goals_player.Length - 1 < 0 || (int) GlobalData.stats_goals_player.Length - 1 >= GlobalData.stats_goals_player.Length || GlobalData.stats_goals_player.Length == 0)
+		if(GlobalData.stats_goals_player.Length == 0)
 			return;
 		
 		int team = GlobalData.stats_goals_teams[GlobalData.stats_goals_teams.Length-1];	// 0 o 1

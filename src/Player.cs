@@ -231,7 +231,7 @@ public class Player
         else
         {
             setStatsPlayer(1,this.player_num,recalcularStat(this.speed),reduceStat(shoot,0.6f), 
-                reduceStat(defense,0.6f),reduceStat(technique, 0.6f), (this.strength),(this.stamina));
+                reduceStat(defense,0.6f),reduceStat(technique, 0.6f), this.strength, this.stamina);
         }
 	}
 
@@ -268,9 +268,8 @@ public class Player
             speedpowered = true;
 
             int val = Player.powerups_params[id - 2].powerup_stats[type_stat];
-            bool make_me_full = false;
             
-            return calcularStatpowerup(stat, val, make_me_full);
+            return calcularStatpowerup(stat, val, false);
         }
 
         return stat;
@@ -291,7 +290,7 @@ public class Player
         }
         else if (powerup == 2)
         {
-            incr = (100.0f);
+            incr = 100.0f;
         }
         else if (powerup == 3)
         {
@@ -299,7 +298,7 @@ public class Player
         }
         else if (powerup == 4)
         {
-            incr = (600.0f);
+            incr = 600.0f;
         }
         else if (powerup == 5)
         {
@@ -365,7 +364,7 @@ public class Player
                 { //if not plain enchantement, decrease powerup
                     // Real time is used, so slow motion does not stretch the drain. At 25 per
                     // second, a full bar lasts 4 seconds.
-                    powerup_level -= powerup_spend_speed_per_second * (float)time_delta;
+                    powerup_level -= powerup_spend_speed_per_second * time_delta;
                 }
 
                 if (powerup_level <= 0.0f)
@@ -381,7 +380,7 @@ public class Player
             else
             {
 				speedpowered=false;
-                powerup_level += powerup_recover_speed_per_second * (float)time_delta;
+                powerup_level += powerup_recover_speed_per_second * time_delta;
 
                 if (powerup_level > 100.0f)
                 {
@@ -449,11 +448,11 @@ public class Player
 	/// </summary>
 	public	float	lineupValue(string desiredRol)
 	{
-		float res=(float)average;
+		float res=average;
         if (this.rol != desiredRol) res = (res * 0.1f);
 
 		if(sanction>0 || injured>0) res=0;
         //finally we take into account stamina
-        return res * ((float)(this.stamina) / 99.0f); //normalize stamina
+        return res * (this.stamina / 99.0f); //normalize stamina
 	}
 }

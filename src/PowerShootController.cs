@@ -19,7 +19,7 @@ public class PowerShootController : MonoBehaviour {
 	void Start () {
         thumbPos = Vector3.zero;
 		bgSprite=gameObject.GetComponent<UISprite>();
-		thumb=(UISprite)transform.FindChild("thumb").gameObject.GetComponent<UISprite>();
+		thumb=transform.FindChild("thumb").gameObject.GetComponent<UISprite>();
 		myWidth=bgSprite.width*0.9f;
 		// Starts hidden; another script shows it when a shot is aimed.
 		gameObject.SetActive(false);
