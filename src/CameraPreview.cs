@@ -13,7 +13,7 @@ public class CameraPreview : MonoBehaviour
 	/// </summary>
 	public static bool is_active = true;
 	static Transform staticTransform;
-	static Animation staticAnimatiom;
+	static Animation staticAnimation;
 
 	private Animator animator;
 	private int changed;
@@ -24,7 +24,7 @@ public class CameraPreview : MonoBehaviour
 		animator = transform.parent.GetComponent<Animator>();
 		is_active = true;
 		staticTransform = transform;
-		staticAnimatiom = animation;
+		staticAnimation = animation;
 		transform.gameObject.SetActive(true);
 		animation.Play();
 		timeNow = Time.realtimeSinceStartup;

@@ -36,14 +36,14 @@ public class PowerInfoController : MonoBehaviour {
 
         // Drain and recover rates give the durations shown. At 25 per second, drain shows as 4
         // seconds; at 5 per second, recovery shows as 20.
-        float time_public = Player.powerups_params[p.id - 2].powerup_spend_speed_per_second;
+        float spend = Player.powerups_params[p.id - 2].powerup_spend_speed_per_second;
 
-        float time_usefull = Player.powerups_params[p.id - 2].powerup_recover_speed_per_second;
+        float recover = Player.powerups_params[p.id - 2].powerup_recover_speed_per_second;
 
 
 		string	power_ds=LocaleManager.getLiteral("power_description_" + p.id,
-		                                "d",Mathf.RoundToInt(100.0f/time_public).ToString(),
-		                                "r",Mathf.RoundToInt(100.0f/time_usefull).ToString());
+		                                "d",Mathf.RoundToInt(100.0f/spend).ToString(),
+		                                "r",Mathf.RoundToInt(100.0f/recover).ToString());
 
         GlobalData.getGUIPowerUp(p.id, ref poweruptxt, ref icono, ref muneco);
 

@@ -6,32 +6,32 @@ using UnityEngine;
 /// </summary>
 public class Replay {
 	private const   int framesPerSecond=30;
-    private const   int secondsReply = 10;
-    private static  int magicNum = framesPerSecond * secondsReply;
+    private const   int secondsReplay = 10;
+    private static  int slotCount = framesPerSecond * secondsReplay;
 
 	/// <summary>
 	/// Each frame holds 111 floats; animation and effect states hold 25 ints each. Inputs shorter
 	/// than this make Array.Copy throw.
 	/// </summary>
-	private	float[][]	frames=new float[magicNum][];
+	private	float[][]	frames=new float[slotCount][];
 
-	int[][]	    animatinStates=new int[magicNum][];
-    int[][]     effectsStates=new int[magicNum][];
-    float[]     animatorSpeed=new float[magicNum];
-    int[]       ballFX=new int[magicNum];
-    int[]       playerHasBall = new int[magicNum];
+	int[][]	    animationStates=new int[slotCount][];
+    int[][]     effectsStates=new int[slotCount][];
+    float[]     animatorSpeed=new float[slotCount];
+    int[]       ballFX=new int[slotCount];
+    int[]       playerHasBall = new int[slotCount];
 	public	Replay(float[] initFrame, int[] initAnimState, int[] initEffects)
 	{
-		for(int i=0;i<magicNum;i++) 	
+		for(int i=0;i<slotCount;i++) 	
 		{
 			frames[i]=new float[111];
-			animatinStates[i]=new int[25];
+			animationStates[i]=new int[25];
             effectsStates[i]=new int[25];
             animatorSpeed[i]=1.0f;
             ballFX[i] = -1;
             playerHasBall[i] = -1;
 			System.Array.Copy(initFrame,frames[i],111);
-			System.Array.Copy(initAnimState,animatinStates[i],25);
+			System.Array.Copy(initAnimState,animationStates[i],25);
             System.Array.Copy(initEffects,effectsStates[i],25);
 
             // These arrays are static, so creating a new Replay resets the net data shared with
@@ -45,15 +45,15 @@ public class Replay {
 	/// <summary>
 	/// Defines the collision because of net
 	/// </summary>
-    private static  Vector4[][] centerPlaneV = new Vector4[magicNum][];
-    private static  float[]     magnitudeV = new float[magicNum];
-	private static  int[]		localV=new int[magicNum];
+    private static  Vector4[][] centerPlaneV = new Vector4[slotCount][];
+    private static  float[]     magnitudeV = new float[slotCount];
+	private static  int[]		localV=new int[slotCount];
     private static bool cleaned=true;
 
     private static int count=0;
     public static void setColisionNet(bool local, Vector4 center, Vector4 plane, float magnitude)
     {
-        int actual = count % magicNum;
+        int actual = count % slotCount;
         if (local)
         {
             localV[actual]=1;
@@ -76,7 +76,7 @@ public class Replay {
 		// Only the local flags are reset, to -1; magnitudes and planes keep their old values.
 		if(cleaned) return;
 		cleaned=true;
-        for (int i = 0; i < magicNum; i++) {
+        for (int i = 0; i < slotCount; i++) {
             localV[i]=-1;
         }
 
@@ -85,58 +85,58 @@ public class Replay {
     public float[]	getFrame(int num)
 	{	
 		// Index relative to the oldest slot: num 0 is the oldest frame and num 299 the newest.
-		num=(count+num)%magicNum;
+		num=(count+num)%slotCount;
 		return(frames[num]);
 	}
 
     public int[] getAnimState(int num)
     {
-        num = (count + num) % magicNum;
-        return (animatinStates[num]);
+        num = (count + num) % slotCount;
+        return (animationStates[num]);
     }
 
     public int[] getEffectState(int num)
     {
-        num = (count + num) % magicNum;
+        num = (count + num) % slotCount;
         return (effectsStates[num]);
     }
 
     public float getAnimationSpeed(int num)
     {
-        num = (count + num) % magicNum;
+        num = (count + num) % slotCount;
         return (animatorSpeed[num]);
     }
 
     public int getBallFX(int num)
     {
-        num = (count + num) % magicNum;
+        num = (count + num) % slotCount;
         return (ballFX[num]);
     }
 
     public int getPlayeHasBall(int num)
     {
-        num = (count + num) % magicNum;
+        num = (count + num) % slotCount;
         return (playerHasBall[num]);
     }
 	public static	int GetMagicNumber()
 	{
-		return magicNum;
+		return slotCount;
 	}
 	public int	size()
 	{
-		return magicNum;
+		return slotCount;
 	}
 
     public void setFrame(float[] frame, int[] animState, int[] effects, float _animSpeed, int _ballFX, int _player_has_ball)
 	{
-        System.Array.Copy(frame, frames[count % magicNum], 111);
-		System.Array.Copy(animState,animatinStates[count%magicNum],25);
-        System.Array.Copy(effects, effectsStates[count % magicNum], 25);
-        animatorSpeed[count % magicNum] = _animSpeed;
-        ballFX[count % magicNum] = _ballFX;
-        playerHasBall[count % magicNum] = _player_has_ball;
+        System.Array.Copy(frame, frames[count % slotCount], 111);
+		System.Array.Copy(animState,animationStates[count%slotCount],25);
+        System.Array.Copy(effects, effectsStates[count % slotCount], 25);
+        animatorSpeed[count % slotCount] = _animSpeed;
+        ballFX[count % slotCount] = _ballFX;
+        playerHasBall[count % slotCount] = _player_has_ball;
 		// Kept within 0..299, so after 300 calls the oldest frames are overwritten.
-		count=(count+1)%magicNum;
+		count=(count+1)%slotCount;
         
 	}
 

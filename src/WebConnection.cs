@@ -110,13 +110,13 @@ public class WebConnection {
 						ss = (ArrayList)dictObj["news"];
 						foreach(Dictionary<string,object> item in ss){
 							NewsData n = NewsData.parseJSON(item);
-							bool isnew = false;
+							bool known = false;
 							for(int i=0;i<news.Count;i++){
 								if(news[i].id == n.id){
-									isnew = true;
+									known = true;
 								}
 							}
-							if(!isnew){
+							if(!known){
 								news.Add(n);
 							}
 						}
@@ -132,11 +132,11 @@ public class WebConnection {
 					}
 
 					if(dictObj.ContainsKey("settings") && dictObj["settings"] != null){
-						Dictionary<string,object> settings1 = (Dictionary<string,object>)dictObj["settings"];
+						Dictionary<string,object> newSettings = (Dictionary<string,object>)dictObj["settings"];
 						settings.Clear();
-						foreach(string id in settings1.Keys){
-							if(settings1[id] != null){
-								string tmp = settings1[id].ToString();
+						foreach(string id in newSettings.Keys){
+							if(newSettings[id] != null){
+								string tmp = newSettings[id].ToString();
 								int val = 0;
 								if(tmp != null){
 									int.TryParse(tmp, out val);
