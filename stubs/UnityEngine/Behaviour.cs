@@ -14,7 +14,7 @@ namespace UnityEngine
 				enabledValue = value;
 				MonoBehaviour mb = this as MonoBehaviour;
 				if (wake && mb != null && mb.awoken && gameObject.activeInHierarchy)
-					Runtime.Call(mb, "OnEnable", null, false);
+					Runtime.Call(mb, "OnEnable", null);
 			}
 		}
 	}

@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		public Vector3 size = Vector3.one;
 
-		internal override Vector3 Center { get { return transform.position; } }
 		internal override Vector3 Extents
 		{
 			get

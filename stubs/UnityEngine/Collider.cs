@@ -7,7 +7,7 @@ namespace UnityEngine
 
 		/// <summary>Distance along the ray to the shape, or a negative value when it misses.</summary>
 		internal abstract float Intersect(Ray ray);
-		internal abstract Vector3 Center { get; }
+		internal Vector3 Center { get { return transform.position; } }
 		/// <summary>Half size of the axis-aligned box around the shape.</summary>
 		internal abstract Vector3 Extents { get; }
 	}

@@ -59,10 +59,10 @@ namespace UnityEngine
 			if (!mb.awoken)
 			{
 				mb.awoken = true;
-				Runtime.Call(mb, "Awake", null, false);
+				Runtime.Call(mb, "Awake", null);
 			}
 			if (mb.enabled)
-				Runtime.Call(mb, "OnEnable", null, false);
+				Runtime.Call(mb, "OnEnable", null);
 		}
 
 		internal void Attach(Component c)
@@ -115,14 +115,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, true); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, true); }
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
-		internal void SendMessage(string methodName, object value, bool withValue)
+		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour && !c.destroyed)
-					Runtime.Call(c, methodName, value, withValue);
+					Runtime.Call(c, methodName, value);
 		}
 	}
 }

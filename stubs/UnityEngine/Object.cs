@@ -22,7 +22,7 @@ namespace UnityEngine
 			{
 				foreach (Transform child in go.transform.Children())
 					Destroy(child.gameObject);
-				go.SendMessage("OnDestroy", null, false);
+				go.SendMessage("OnDestroy", null);
 				foreach (Component c in go.components)
 					c.destroyed = true;
 				if (go.transform.parent != null)

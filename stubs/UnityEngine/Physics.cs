@@ -61,8 +61,8 @@ namespace UnityEngine
 			foreach ((Collider a, Collider b) in now)
 				if (!contacts.Contains((a, b)))
 				{
-					a.gameObject.SendMessage("OnTriggerEnter", b, true);
-					b.gameObject.SendMessage("OnTriggerEnter", a, true);
+					a.gameObject.SendMessage("OnTriggerEnter", b);
+					b.gameObject.SendMessage("OnTriggerEnter", a);
 				}
 			contacts.Clear();
 			contacts.UnionWith(now);

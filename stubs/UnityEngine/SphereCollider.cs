@@ -14,7 +14,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal override Vector3 Center { get { return transform.position; } }
 		internal override Vector3 Extents { get { float r = WorldRadius; return new Vector3(r, r, r); } }
 
 		internal override float Intersect(Ray ray)
