@@ -1,15 +1,11 @@
 using UnityEngine;
+using static Scenes;
 
 /// <summary>
 /// The match scene's objects as the tests need them, built as the Unity scene holds them.
 /// </summary>
 public static class MatchScene
 {
-	static T Add<T>(string name, Transform parent) where T : Component, new()
-	{
-		return Scenes.Make(name, parent).AddComponent<T>();
-	}
-
 	static AudioClip[] Clips(string name, int n)
 	{
 		AudioClip[] clips = new AudioClip[n];
